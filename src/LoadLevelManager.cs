@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class LoadLevelManager : MonoBehaviour {
+
+	public LoadLevelManager()
+	{
+		
+	}
+
+	public void LoadNextLevel()
+	{
+		GameFlowFuntions.instance.LoadNextLevel ();
+	}
+}
