@@ -87,6 +87,7 @@ public class MainMenuFunctions : MonoBehaviour {
     public void Sound()
     {
         ProfileStatus.instance.SoundVolume = !ProfileStatus.instance.SoundVolume;
+        ProfileStatus.instance.Save("Sound", ProfileStatus.instance.SoundVolume ? 0 : 1);
 
         sound.image.sprite = ProfileStatus.instance.SoundVolume ? soundON : soundOFF;
 

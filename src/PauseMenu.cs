@@ -66,6 +66,7 @@ public class PauseMenu : MonoBehaviour {
     public void Sound()
     {
         ProfileStatus.instance.SoundVolume = !ProfileStatus.instance.SoundVolume;
+        ProfileStatus.instance.Save("Sound", ProfileStatus.instance.SoundVolume ? 0 : 1);
         FindObjectOfType<SoundController>().manager.enabled = ProfileStatus.instance.SoundVolume;
         sound.image.sprite = (ProfileStatus.instance.SoundVolume) ? on : off;
     }
