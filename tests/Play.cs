@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+/// <summary>Plays the example's game from its commands, with its own saved data and match file.</summary>
+public abstract class Play : IDisposable
+{
+    readonly string folder = Directory.CreateTempSubdirectory("game").FullName;
+    readonly TextWriter playerLog = Console.Error;
+    protected readonly StringWriter log = new StringWriter();
+    protected string Prefs => Path.Combine(folder, "prefs.txt");
+
+    protected Play()
+    {
+        Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Prefs);
+        Environment.SetEnvironmentVariable("GPGS_MATCHES", Path.Combine(folder, "matches.json"));
+        Environment.SetEnvironmentVariable("GPGS_PLAYER", null);
+        Console.SetError(log);
+    }
+
+    /// <summary>Starts the program anew on the saved data, as far as the main menu.</summary>
+    protected void Boot(params string[] prefs)
+    {
+        if (prefs.Length > 0) File.WriteAllLines(Prefs, prefs);
+        Engine.Reset();
+        Start.Run();
+        Do("frames 3");
+    }
+
+    protected string Do(params string[] commands)
+    {
+        var screen = new StringWriter();
+        foreach (string c in commands) Start.Command(c, screen);
+        return screen.ToString();
+    }
+
+    protected static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
+    protected static GameObject Named(string name) => GameObject.Find(name);
+    protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+    protected string Saved => File.Exists(Prefs) ? File.ReadAllText(Prefs) : "";
+
+    public void Dispose()
+    {
+        Console.SetError(playerLog);
+        Directory.Delete(folder, true);
+    }
+}
