@@ -35,6 +35,24 @@ public abstract class Play : IDisposable
         return screen.ToString();
     }
 
+    protected static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++) Engine.Frame();
+    }
+
+    /// <summary>An object of the scene at x, y, with a box collider.</summary>
+    protected static GameObject Thing(string name, float x = 0, float y = 0, Transform parent = null)
+    {
+        var g = new GameObject(name);
+        g.transform.SetParent(parent);
+        g.transform.localPosition = new Vector3(x, y);
+        g.AddComponent<BoxCollider>();
+        return g;
+    }
+
+    protected static void Touch(GameObject trigger, GameObject other, string message = "OnTriggerEnter")
+        => trigger.SendMessage(message, other.GetComponent<Collider>());
+
     protected static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
     protected static GameObject Named(string name) => GameObject.Find(name);
     protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
