@@ -74,7 +74,7 @@ public class GhostRecord : MonoBehaviour
 
         PlayerId = MultiplayerController.Instance.GetPlayerID();
 
-        // Every run is capped at 90 seconds of game time from scene start; past that Die(true)
+        // Every run is capped at 90 seconds of game time from scene start; on reaching it Die(true)
         // ends it.
         limitTime = Time.time + 90.0f;
     }
@@ -108,7 +108,7 @@ public class GhostRecord : MonoBehaviour
         if (HasStartedRun)
             RunTime += Time.deltaTime;
 
-        if(Time.time > limitTime)
+        if(Time.time >= limitTime)
         {
             Die(true);
         }

@@ -10,11 +10,12 @@ public abstract class Play : IDisposable
     readonly TextWriter playerLog = Console.Error;
     protected readonly StringWriter log = new StringWriter();
     protected string Prefs => Path.Combine(folder, "prefs.txt");
+    protected string Matches => Path.Combine(folder, "matches.json");
 
     protected Play()
     {
         Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Prefs);
-        Environment.SetEnvironmentVariable("GPGS_MATCHES", Path.Combine(folder, "matches.json"));
+        Environment.SetEnvironmentVariable("GPGS_MATCHES", Matches);
         Environment.SetEnvironmentVariable("GPGS_PLAYER", null);
         Console.SetError(log);
     }

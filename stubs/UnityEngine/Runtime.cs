@@ -15,7 +15,7 @@ namespace UnityEngine
         public static float time => (float)timeAsDouble;
         public static float deltaTime => 0.02f * timeScale;
         public static float fixedDeltaTime => 0.02f;
-        internal static void Advance() => timeAsDouble += deltaTime;
+        internal static void Advance() => timeAsDouble += 0.02 * timeScale;
         internal static void Reset() { timeScale = 1; timeAsDouble = 0; }
     }
 
