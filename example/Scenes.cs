@@ -36,6 +36,13 @@ public static class Scenes
         return g.AddComponent<Button>();
     }
 
+    static Transform UICanvas()
+    {
+        GameObject canvas = Make("Canvas");
+        canvas.AddComponent<Canvas>();
+        return canvas.transform;
+    }
+
     static GameObject Panel(string name, Transform parent, bool active, string title)
     {
         GameObject g = Make(name, parent);
@@ -67,8 +74,7 @@ public static class Scenes
         camera.tag = "MainCamera";
         camera.AddComponent<Camera>();
         camera.AddComponent<BasicCameraTracker>();
-        Transform canvas = Make("Canvas").transform;
-        canvas.gameObject.AddComponent<Canvas>();
+        Transform canvas = UICanvas();
         PauseMenu pause = Make("PauseMenu", canvas).AddComponent<PauseMenu>();
         pause.PlayingUI = Make("PlayingUI", canvas);
         pause.PausedUI = Panel("PausedUI", canvas, false, "Paused");
@@ -139,8 +145,7 @@ public static class Scenes
         Engine.Scene("MultiplayerMenu", () =>
         {
             Make("MultiplayerController").AddComponent<MultiplayerController>();
-            Transform canvas = Make("Canvas").transform;
-            canvas.gameObject.AddComponent<Canvas>();
+            Transform canvas = UICanvas();
             Make("MultiplayerMenu").AddComponent<MultiplayerMenu>().log = Label("Log", canvas);
             Common();
         });
@@ -163,9 +168,8 @@ public static class Scenes
 
     static void MainMenu()
     {
-        GameObject canvas = Make("Canvas");
+        GameObject canvas = UICanvas().gameObject;
         canvas.tag = "InputCanvas";
-        canvas.AddComponent<Canvas>();
         canvas.AddComponent<CanvasScaler>();
         MainMenuFunctions menu = Make("Menu").AddComponent<MainMenuFunctions>();
         menu.MainMenu = Panel("MainMenu", canvas.transform, true, "Main Menu");

@@ -22,6 +22,7 @@ public static class Start
         quit = false;
         Application.quitting -= OnQuit;
         Application.quitting += OnQuit;
+        Engine.Reset();
         Scenes.Register();
         Engine.Start(Scenes.First);
     }

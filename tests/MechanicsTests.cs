@@ -4,14 +4,7 @@ using Xunit;
 
 public class MechanicsTests : Play
 {
-    readonly GameObject player;
-
-    public MechanicsTests()
-    {
-        Engine.Reset();
-        player = Thing("Player");
-        player.tag = "Player";
-    }
+    readonly GameObject player = Stage();
 
     [Fact]
     public void LevelSwitchOpensItsDoorWhilePressedAndButtonsMoveTheirParts()

@@ -24,7 +24,6 @@ public abstract class Play : IDisposable
     protected void Boot(params string[] prefs)
     {
         if (prefs.Length > 0) File.WriteAllLines(Prefs, prefs);
-        Engine.Reset();
         Start.Run();
         Do("frames 3");
     }
@@ -49,6 +48,16 @@ public abstract class Play : IDisposable
         g.transform.localPosition = new Vector3(x, y);
         g.AddComponent<BoxCollider>();
         return g;
+    }
+
+    /// <summary>An empty scene with a player in it.</summary>
+    protected static GameObject Stage()
+    {
+        Engine.Reset();
+        GameObject player = Thing("Player");
+        player.tag = "Player";
+        player.AddComponent<ControlledCapsuleCollider>();
+        return player;
     }
 
     protected static void Touch(GameObject trigger, GameObject other, string message = "OnTriggerEnter")

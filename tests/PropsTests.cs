@@ -4,15 +4,7 @@ using Xunit;
 
 public class PropsTests : Play
 {
-    readonly GameObject player;
-
-    public PropsTests()
-    {
-        Engine.Reset();
-        player = Thing("Player");
-        player.tag = "Player";
-        player.AddComponent<ControlledCapsuleCollider>();
-    }
+    readonly GameObject player = Stage();
 
     static ActivatedByRay Receiver(string name, float x, float width, Material black, Material red, int[] hits)
     {

@@ -34,7 +34,7 @@ namespace GoogleMobileAds.Api
     }
 
     public class AdSize { }
-    public enum AdPosition { Top, Bottom }
+    public enum AdPosition { }
     public class AdFailedToLoadEventArgs : EventArgs { }
     public class CustomNativeEventArgs : EventArgs { }
 }

@@ -12,8 +12,8 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 
     public class TurnBasedMatch
     {
-        public enum MatchStatus { Active, AutoMatching, Cancelled, Complete, Expired, Unknown, Deleted }
-        public enum MatchTurnStatus { Complete, Invited, MyTurn, TheirTurn, Unknown }
+        public enum MatchStatus { Active, AutoMatching, Complete }
+        public enum MatchTurnStatus { Complete, MyTurn, TheirTurn }
 
         public string MatchId { get; set; }
         public byte[] Data { get; set; }
@@ -26,7 +26,7 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 
     public class MatchOutcome
     {
-        public enum ParticipantResult { Unset = -1, None = 0, Win = 1, Loss = 2, Tie = 3 }
+        public enum ParticipantResult { None = 0, Win = 1, Loss = 2, Tie = 3 }
 
         public Dictionary<string, ParticipantResult> Results { get; } = new Dictionary<string, ParticipantResult>();
         public void SetParticipantResult(string participantId, ParticipantResult result) => Results[participantId] = result;
@@ -37,8 +37,8 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 
 namespace GooglePlayGames.BasicApi
 {
-    public enum ResponseStatus { Success = 1, Timeout = -1 }
-    public enum CommonStatusCodes { Success = 0 }
+    public enum ResponseStatus { }
+    public enum CommonStatusCodes { }
     public class PlayerStats { }
 }
 

@@ -24,17 +24,12 @@ namespace UnityEngine
         public Collision(Collider other) { collider = other; }
         public Collider collider { get; }
         public Transform transform => collider.transform;
-        public GameObject gameObject => collider.gameObject;
     }
 
     public enum ForceMode { Force, Impulse }
 
     [Flags]
-    public enum RigidbodyConstraints
-    {
-        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
-        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64
-    }
+    public enum RigidbodyConstraints { None = 0, FreezeRotationX = 16, FreezeRotationY = 32 }
 
     public class Rigidbody : Component
     {

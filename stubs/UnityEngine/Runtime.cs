@@ -110,8 +110,8 @@ namespace UnityEngine
         public Vector3 GetPosition(int index) => positions[index];
     }
 
-    public enum TextAlignment { Left, Center, Right }
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight }
+    public enum TextAlignment { Left, Center }
+    public enum TextAnchor { UpperLeft, MiddleCenter }
 
     public class TextMesh : Component
     {
