@@ -35,6 +35,21 @@ public static class Start
     /// <summary>Runs one command, then two frames after an action so that what it loads or makes has started; false once the game has quit.</summary>
     public static bool Command(string line, TextWriter output)
     {
+        try
+        {
+            return Act(line, output);
+        }
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+        {
+            output.WriteLine(Usage);
+            return true;
+        }
+    }
+
+    const string Usage = "commands: frames N | press Type.Method [arg] | touch | move X Y | enter NAME | leave NAME | screen | quit";
+
+    static bool Act(string line, TextWriter output)
+    {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         GameObject player = GameObject.FindWithTag("Player");
         switch (words.FirstOrDefault())
@@ -51,6 +66,9 @@ public static class Start
             case "touch":
                 (Input.touchCount, Input.anyKeyDown) = (1, true);
                 Frames(2);
+                break;
+            case "move" when player == null:
+                output.WriteLine("no player here");
                 break;
             case "move":
                 Vector3 target = player.transform.position + new Vector3(Number(words[1]), Number(words[2]));
@@ -85,7 +103,7 @@ public static class Start
             case "quit":
                 return false;
             default:
-                output.WriteLine("commands: frames N | press Type.Method [arg] | touch | move X Y | enter NAME | leave NAME | screen | quit");
+                output.WriteLine(Usage);
                 break;
         }
         return !quit;
@@ -107,6 +125,13 @@ public static class Start
         }
         object[] args = argument == null ? null
             : new[] { Convert.ChangeType(argument, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
-        method.Invoke(component, args);
+        try
+        {
+            method.Invoke(component, args);
+        }
+        catch (TargetInvocationException e)
+        {
+            Debug.LogError(e.InnerException);
+        }
     }
 }
