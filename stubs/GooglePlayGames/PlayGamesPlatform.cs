@@ -72,6 +72,8 @@ namespace GooglePlayGames
         public List<string> Players { get; set; } = new List<string>();
         public List<StoredMatch> Matches { get; set; } = new List<StoredMatch>();
 
+        internal StoredMatch Of(TurnBasedMatch match) => Matches.FirstOrDefault(m => m.Id == match.MatchId);
+
         static string Path => Environment.GetEnvironmentVariable("GPGS_MATCHES") ?? "matches.json";
 
         /// <summary>Reads the file, applies the change and writes it back.</summary>
@@ -138,7 +140,7 @@ namespace GooglePlayGames
         public void TakeTurn(TurnBasedMatch match, byte[] data, string pendingParticipantId, Action<bool> callback)
             => callback(MatchServer.Update(s =>
             {
-                StoredMatch m = s.Matches.FirstOrDefault(x => x.Id == match.MatchId);
+                StoredMatch m = s.Of(match);
                 if (m == null || m.Turn != Me) return false;
                 m.Data = data;
                 m.Turn = pendingParticipantId == null ? null : m.Players[int.Parse(pendingParticipantId.Substring(2)) - 1];
@@ -148,7 +150,7 @@ namespace GooglePlayGames
         public void Finish(TurnBasedMatch match, byte[] data, MatchOutcome outcome, Action<bool> callback)
             => callback(MatchServer.Update(s =>
             {
-                StoredMatch m = s.Matches.FirstOrDefault(x => x.Id == match.MatchId);
+                StoredMatch m = s.Of(match);
                 if (m == null || m.Turn != Me) return false;
                 m.Data = data;
                 m.Results = outcome.Results;
@@ -160,7 +162,7 @@ namespace GooglePlayGames
         public void AcknowledgeFinished(TurnBasedMatch match, Action<bool> callback)
             => callback(MatchServer.Update(s =>
             {
-                StoredMatch m = s.Matches.FirstOrDefault(x => x.Id == match.MatchId);
+                StoredMatch m = s.Of(match);
                 m?.Acknowledged.Add(Me);
                 return m != null;
             }));
