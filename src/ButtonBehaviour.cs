@@ -62,6 +62,7 @@ public class ButtonBehaviour : MonoBehaviour {
 
 		activated = true;
 		move = true;
+		moveBack = false;
 		function.Invoke ();
 	}
 
@@ -96,6 +97,7 @@ public class ButtonBehaviour : MonoBehaviour {
 			if(canReturn)
 			{
 				moveBack = true;
+				move = false;
 				activated = false;
 				returnFunction.Invoke ();
 			}

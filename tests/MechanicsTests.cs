@@ -14,6 +14,10 @@ public class MechanicsTests : Play
         Assert.Equal((new Vector3(10, 4), new Vector3(9, -0.2f)), (Named("Door").transform.position, Named("Switch").transform.position));
         Do("leave Switch", "frames 100");
         Assert.Equal((new Vector3(10, 1), new Vector3(9, 0)), (Named("Door").transform.position, Named("Switch").transform.position));
+        Do("enter Switch", "leave Switch", "frames 100");
+        Assert.Equal(new Vector3(9, 0), Named("Switch").transform.position);
+        Do("enter Switch", "frames 20", "leave Switch", "enter Switch", "frames 100");
+        Assert.Equal(new Vector3(9, -0.2f), Named("Switch").transform.position);
 
         GameObject button = Thing("button"), door = Thing("door", 5);
         ButtonDoor pair = Thing("pad").AddComponent<ButtonDoor>();
