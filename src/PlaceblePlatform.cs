@@ -99,19 +99,19 @@ public class PlaceblePlatform : MonoBehaviour
         }
         else
         {
-            this.move = false;
             // A drop onto the player is undone: the platform returns to its last position and the
-            // move is refunded.
+            // move, if this drag spent one, is refunded.
             this.transform.position = lastValidPosition;
             GetComponent<Collider>().isTrigger = false;
             if (applyPhysics)
             {
                 rigidbody.useGravity = true;
             }
-            if (HasMoveCounter)
+            if (HasMoveCounter && move)
             {
                 text.text = (++MovesLeft).ToString();
             }
+            this.move = false;
         }
     }
 

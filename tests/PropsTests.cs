@@ -151,6 +151,9 @@ public class PropsTests : Play
         block.SendMessage("OnMouseDown");
         Frames(1);
         Assert.Equal(3f, block.transform.position.x);
+        Touch(block, player);
+        block.SendMessage("OnMouseUp");
+        Assert.Equal("0", counter.text);
     }
 
     [Fact]
