@@ -32,10 +32,10 @@ public class ButtonDoor : MonoBehaviour {
 	{
 		move = true;
 		Debug.Log (button.transform.position);
-		// Targets are offsets from the current positions, so a second entry before arrival moves
-		// the goal further along.
-		target = offset + button.transform.position;
-		doorTarget =  doorOffset + door.transform.position;
+		// Targets are offsets from the original positions, so a second entry before arrival keeps
+		// the same goal.
+		target = offset + buttonOriginalPosition;
+		doorTarget =  doorOffset + doorOriginalPosition;
 	}
 
 	void OnTriggerExit(Collider coll)

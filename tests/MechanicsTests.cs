@@ -49,6 +49,17 @@ public class MechanicsTests : Play
         platform.setMovement(false);
         Frames(60);
         Assert.Equal(Vector3.zero, platform.transform.position);
+
+        ButtonDoor returning = Thing("returning").AddComponent<ButtonDoor>();
+        (returning.button, returning.door, returning.offset, returning.doorOffset, returning.returnWhenNotOn) = (Thing("knob"), Thing("hatch", 5), new Vector3(0, -0.2f), new Vector3(0, 3), true);
+        Frames(1);
+        Touch(returning.gameObject, player);
+        Frames(10);
+        Touch(returning.gameObject, player, "OnTriggerExit");
+        Frames(5);
+        Touch(returning.gameObject, player);
+        Frames(60);
+        Assert.Equal((new Vector3(0, -0.2f), new Vector3(5, 3)), (returning.button.transform.position, returning.door.transform.position));
     }
 
     [Fact]
