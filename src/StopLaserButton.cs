@@ -10,6 +10,7 @@ public class StopLaserButton : MonoBehaviour {
     Vector3 doorTarget;
     laserTag LaserTag;
     bool move;
+    int colliders;
 
     public GameObject laser;
     public bool returnWhenNotOn = false;
@@ -26,15 +27,17 @@ public class StopLaserButton : MonoBehaviour {
 
     void OnTriggerEnter(Collider coll)
     {
+        colliders++;
         LaserTag.stopRay = true;
         move = true;
-        // Target is taken from where the button is at entry, so each new entry pushes it a further
-        // offset along.
-        target = offset + button.transform.position;
+        // Target is taken from the button's original position, so a new entry keeps the same goal.
+        target = offset + buttonOriginalPosition;
     }
 
     void OnTriggerExit(Collider coll)
     {
+        if (--colliders > 0)
+            return;
         LaserTag.stopRay = false;
         move = false;
     }
