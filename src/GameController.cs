@@ -15,11 +15,12 @@ public class GameController : MonoBehaviour {
 
     void Awake () 
     {
-        if (GameController.instance == null)
+        if (GameController.instance != null)
         {
-            instance = new GameController();
+            Destroy(gameObject);
+            return;
         }
-        // The latest Awake always wins, so each copy loaded replaces the static reference.
+        // The first copy stays; a copy loaded with its scene again removes itself.
         instance = this;
         DontDestroyOnLoad(gameObject);
     }

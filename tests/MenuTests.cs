@@ -15,6 +15,12 @@ public class MenuTests : Play
         Assert.Equal((3, 1, 4, false, 0.75f), (profile.starsLevels[0], profile.starsLevels[16], profile.StarsProfile, profile.SoundVolume, profile.UIScale));
         Assert.Equal(12.5f, Find<GameController>().Record);
         Assert.NotNull(Find<AdControl>());
+
+        GameController game = GameController.instance;
+        game.deaths = 2;
+        UnityEngine.SceneManagement.SceneManager.LoadScene(Scenes.First);
+        Frames(3);
+        Assert.Equal((1, game, 2), (Object.FindObjectsOfType<GameController>().Length, GameController.instance, game.deaths));
     }
 
     [Fact]
