@@ -194,9 +194,8 @@ public class MultiplayerController : MonoBehaviour
             outcome.SetParticipantResult(second, MatchOutcome.ParticipantResult.Loss);
         }
         else {
-            // A tie is reported with fixed participant ids instead of the players' own ids.
-            outcome.SetParticipantResult("p_1", MatchOutcome.ParticipantResult.Tie);
-            outcome.SetParticipantResult("p_2", MatchOutcome.ParticipantResult.Tie);
+            outcome.SetParticipantResult(data.first.ID, MatchOutcome.ParticipantResult.Tie);
+            outcome.SetParticipantResult(data.second.ID, MatchOutcome.ParticipantResult.Tie);
         }
 
         byte[] endedMatch = Serializer.Save();
