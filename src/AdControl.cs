@@ -44,6 +44,7 @@ public class AdControl : MonoBehaviour {
 		#else
 		string unitId = "unexpected_platform";
 		#endif
+		if (interstitial != null) interstitial.Destroy ();
 		interstitial = new InterstitialAd(unitId);
 		AdRequest request = new AdRequest.Builder().Build();
 		interstitial.LoadAd(request);
@@ -59,6 +60,7 @@ public class AdControl : MonoBehaviour {
 		#else
 		string unitId = "unexpected_platform";
 		#endif
+		if (interstitial_15 != null) interstitial_15.Destroy ();
 		interstitial_15 = new InterstitialAd(unitId);
 		AdRequest request = new AdRequest.Builder().Build();
 		interstitial_15.LoadAd(request);
@@ -73,6 +75,7 @@ public class AdControl : MonoBehaviour {
 		#else
 		string unitId = "unexpected_platform";
 		#endif
+		if (interstitial_1 != null) interstitial_1.Destroy ();
 		interstitial_1 = new InterstitialAd(unitId);
 		AdRequest request = new AdRequest.Builder().Build();
 		interstitial_1.LoadAd(request);
@@ -87,6 +90,7 @@ public class AdControl : MonoBehaviour {
 		#else
 		string unitId = "unexpected_platform";
 		#endif
+		if (interstitial_065 != null) interstitial_065.Destroy ();
 		interstitial_065 = new InterstitialAd(unitId);
 		AdRequest request = new AdRequest.Builder().Build();
 		interstitial_065.LoadAd(request);
@@ -101,6 +105,7 @@ public class AdControl : MonoBehaviour {
 		#else
 		string unitId = "unexpected_platform";
 		#endif
+		if (shared15 != null) shared15.Destroy ();
 		shared15 = new InterstitialAd(unitId);
 		AdRequest request = new AdRequest.Builder().Build();
 		shared15.LoadAd(request);
@@ -115,6 +120,7 @@ public class AdControl : MonoBehaviour {
 		#else
 		string unitId = "unexpected_platform";
 		#endif
+		if (shared10 != null) shared10.Destroy ();
 		shared10 = new InterstitialAd(unitId);
 		AdRequest request = new AdRequest.Builder().Build();
 		shared10.LoadAd(request);
@@ -129,6 +135,7 @@ public class AdControl : MonoBehaviour {
 		#else
 		string unitId = "unexpected_platform";
 		#endif
+		if (shared060 != null) shared060.Destroy ();
 		shared060 = new InterstitialAd(unitId);
 		AdRequest request = new AdRequest.Builder().Build();
 		shared060.LoadAd(request);
@@ -143,6 +150,7 @@ public class AdControl : MonoBehaviour {
 		#else
 		string unitId = "unexpected_platform";
 		#endif
+		if (shared00 != null) shared00.Destroy ();
 		shared00 = new InterstitialAd(unitId);
 		AdRequest request = new AdRequest.Builder().Build();
 		shared00.LoadAd(request);
