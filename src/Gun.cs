@@ -14,7 +14,7 @@ public class Gun : MonoBehaviour {
 	{
 		if (coll.tag != "Player") 
 		{
-			GameObject go = Instantiate (bullet, InstPos.position, bullet.transform.rotation) as GameObject;
+			GameObject go = Instantiate (bullet, InstPos.position, bullet.transform.rotation);
             // Only the sign of the grandparent's x scale is used, so the bullet keeps its prefab
             // size.
             go.transform.localScale = new Vector3(Mathf.Sign(transform.parent.gameObject.transform.parent.localScale.x) * bullet.transform.localScale.x, 1 * bullet.transform.localScale.y, 1 * bullet.transform.localScale.z);

@@ -30,7 +30,7 @@ public class LevelGenerator : MonoBehaviour {
 		{
 			segmentsInLevel = new List<GameObject> ();
 			GenerateLevel (3);
-			Character = (GameObject)Instantiate (Resources.Load ("Character") as GameObject, new Vector3 (1, 3, 0), Quaternion.identity);
+			Character = Instantiate (Resources.Load ("Character") as GameObject, new Vector3 (1, 3, 0), Quaternion.identity);
 		}
 	}
 
@@ -63,7 +63,7 @@ public class LevelGenerator : MonoBehaviour {
 			{
 				GameObject bl =  segments[UnityEngine.Random.Range(0, segments.Length)];
 				// The first segment always starts at x 29.9.
-				GameObject go = Instantiate (bl, new Vector3 (29.9f, 0f, 0), Quaternion.identity) as GameObject;
+				GameObject go = Instantiate (bl, new Vector3 (29.9f, 0f, 0), Quaternion.identity);
 				segmentsInLevel.Add (go);
 				
 			}
@@ -72,7 +72,7 @@ public class LevelGenerator : MonoBehaviour {
 				// Each next segment starts at the previous one's End marker.
 				Vector3 pos = segmentsInLevel [segmentsInLevel.Count - 1].GetComponent<Segment> ().End.position;
 				GameObject segment = segments[UnityEngine.Random.Range(0, segments.Length)];
-				GameObject go = Instantiate (segment, pos, Quaternion.identity) as GameObject;
+				GameObject go = Instantiate (segment, pos, Quaternion.identity);
 				segmentsInLevel.Add (go);
 			}
 
@@ -82,7 +82,7 @@ public class LevelGenerator : MonoBehaviour {
 	void AddSegment()
 	{
 		Vector3 pos = segmentsInLevel [segmentsInLevel.Count - 1].GetComponent<Segment> ().End.position;
-		GameObject go = Instantiate (segments[UnityEngine.Random.Range(0, segments.Length)], pos, Quaternion.identity) as GameObject;
+		GameObject go = Instantiate (segments[UnityEngine.Random.Range(0, segments.Length)], pos, Quaternion.identity);
 		segmentsInLevel.Add (go);
 	}
 
@@ -120,11 +120,11 @@ public class LevelGenerator : MonoBehaviour {
 
 
 			if(segmentsInLevel.Count == 0)
-				go = Instantiate (segment, new Vector3(29.9f, 0, 0), Quaternion.identity) as GameObject;
+				go = Instantiate (segment, new Vector3(29.9f, 0, 0), Quaternion.identity);
 			else
 			{
 				Vector3 pos = segmentsInLevel [segmentsInLevel.Count - 1].GetComponent<Segment> ().End.position;
-				go = Instantiate (segment, pos, Quaternion.identity) as GameObject;
+				go = Instantiate (segment, pos, Quaternion.identity);
 			}
 			segmentsInLevel.Add (go);
 		}

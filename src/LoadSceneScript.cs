@@ -24,13 +24,13 @@ public class LoadSceneScript : MonoBehaviour {
                 Debug.Log("current level just ended: " + ProfileStatus.instance.StarsCurrentLevel);
                 ProfileStatus.instance.StarsProfile += (byte)(ProfileStatus.instance.StarsCurrentLevel - ProfileStatus.instance.starsLevels[sceneID]);
                 ProfileStatus.instance.starsLevels[sceneID] = ProfileStatus.instance.StarsCurrentLevel;
-                ProfileStatus.instance.Save("StarLevel" + sceneID, (int)ProfileStatus.instance.starsLevels[sceneID]);
-                ProfileStatus.instance.Save("TotalStars", (int)ProfileStatus.instance.StarsProfile);
+                ProfileStatus.instance.Save("StarLevel" + sceneID, ProfileStatus.instance.starsLevels[sceneID]);
+                ProfileStatus.instance.Save("TotalStars", ProfileStatus.instance.StarsProfile);
             }
             // Cleared so the next level starts counting from zero.
             ProfileStatus.instance.StarsCurrentLevel = 0;
             GameFlowFuntions.instance.setNextLevel(sceneName);
-            GameObject go = (GameObject)Instantiate(Resources.Load<GameObject>("LevelEndUI"), Vector3.zero, Quaternion.identity);
+            GameObject go = Instantiate(Resources.Load<GameObject>("LevelEndUI"), Vector3.zero, Quaternion.identity);
             go.transform.SetParent(FindObjectOfType<Canvas>().transform, false);
 		}
 	}

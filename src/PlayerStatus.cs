@@ -44,7 +44,7 @@ public class PlayerStatus : MonoBehaviour
         // The game freezes behind the game-over UI.
         Time.timeScale = 0;
 
-        GameObject go = (GameObject)Instantiate(GameOverUI, Vector3.zero, Quaternion.identity);
+        GameObject go = Instantiate(GameOverUI, Vector3.zero, Quaternion.identity);
 
         go.transform.SetParent(FindObjectOfType<Canvas>().transform, false);
     }
