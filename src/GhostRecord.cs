@@ -172,7 +172,7 @@ public class GhostRecord : MonoBehaviour
         MultiplayerController.Instance.MatchData = Serializer.Save();
         if (ui)
         {
-            GameObject go = Instantiate(Resources.Load<GameObject>("MultiplayerEndRunUI"), Vector3.zero, Quaternion.identity);
+            Instantiate(Resources.Load<GameObject>("MultiplayerEndRunUI"), Vector3.zero, Quaternion.identity);
         }
 
         // With both runs present this turn closes the match; otherwise the data is passed to the

@@ -28,9 +28,7 @@ public class Serializer
         {
             var binForm = new BinaryFormatter();
             binForm.Binder = new MatchDataBinder();
-            var obj = (MatchData)binForm.Deserialize(memStream);
-
-            return obj;
+            return (MatchData)binForm.Deserialize(memStream);
         }
     }
 

@@ -39,7 +39,7 @@ public class WatchResult : MonoBehaviour {
         {
             yield return null;
         }
-        GameObject go = Instantiate(Resources.Load<GameObject>("MultiplayerEndRunUI"), Vector3.zero, Quaternion.identity);
+        Instantiate(Resources.Load<GameObject>("MultiplayerEndRunUI"), Vector3.zero, Quaternion.identity);
 
         yield return null;
     }
