@@ -196,7 +196,7 @@ public static class Scenes
     /// <summary>A puzzle level: a star, a secret, a pressure switch that opens a door, and the exit to next.</summary>
     static void Level(int id, string next)
     {
-        GameObject player = Player(0, 1);
+        Player(0, 1);
         ZoomPulseStar star = Trigger("Star", 5, 1).AddComponent<ZoomPulseStar>();
         (star.minScale, star.maxScale, star.speed) = (0.8f, 1.2f, 1);
         Trigger("Secret", 8, 4).AddComponent<SecretTrigger>();

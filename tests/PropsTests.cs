@@ -21,7 +21,7 @@ public class PropsTests : Play
     {
         GameObject g = Thing("laser");
         Object.Destroy(g.GetComponent<BoxCollider>());
-        LineRenderer line = g.AddComponent<LineRenderer>();
+        g.AddComponent<LineRenderer>();
         laserTag laser = g.AddComponent<laserTag>();
         laser.origin = new GameObject("origin").transform;
         laser.origin.position = new Vector3(0, 5);
